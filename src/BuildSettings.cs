@@ -59,3 +59,25 @@ public class DebugOptions
         simulateMobile = MOBILEDEVICE.NONE;
     }
 }
+
+public enum ENGINEBUILD
+{
+	AUTODETECT,
+	DESKTOP,
+	MOBILE
+}
+
+public enum ENGINELEVEL
+{
+	LOW,
+	STANDARD,
+	HIGH
+}
+
+public enum MOBILEDEVICE
+{
+	NONE,
+	IPOD4,
+	IPHONE4S,
+	IPAD3
+}

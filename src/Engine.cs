@@ -433,6 +433,7 @@ public class Engine : MonoBehaviour
 	{
 		saveSlot = slot;
 		Engine.com.debug.saveSlot = slot;
+		PlayerPrefs.SetString("SAVE_SLOT", slot);
 	}
 	
 	public static string KeyFixer(string key)

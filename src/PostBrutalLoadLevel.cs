@@ -179,6 +179,7 @@ public class PostBrutalLoadLevel : MonoBehaviour
 				if (PlayerPrefs.GetInt( "MTZN_VA_COUNT") >= cacheMonitization.showVideoAdsEveryXScenes)
 				{
 					Debug.Log( "POST BRUTAL LOAD LEVEL - Loading Vungle Ads Scene ...");
+					PlayerPrefs.SetInt( "MTZN_VA_COUNT", 0);
 					// Loading the ad scene replaces the current scene; this object survives
 					// because of DontDestroyOnLoad.
 					var adsLvl = Application.LoadLevelAsync( "PlayVungleAds");
