@@ -22,6 +22,8 @@ public abstract class EngineTest : IDisposable
 		Application.platform = RuntimePlatform.LinuxPlayer;
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		SystemInfo.graphicsMemorySize = 2048;
+		Screen.showCursor = true;
+		Time.fixedDeltaTime = 0.02f;
 		Input.mousePosition = Vector3.zero;
 		Input.axes.Clear();
 		Input.joystickNames = new string[0];
@@ -30,13 +32,22 @@ public abstract class EngineTest : IDisposable
 	// Loads a level holding one Engine, set up as its inspector would be, and returns it awake.
 	protected static Engine LoadEngine(Action<Engine> setup = null, string level = "Level")
 	{
+		Engine engine = null;
 		EngineHost.RegisterLevel(level, () =>
 		{
-			Engine engine = new GameObject("Engine").AddComponent<Engine>();
+			engine = new GameObject("Engine").AddComponent<Engine>();
 			setup?.Invoke(engine);
 		});
 		Application.LoadLevel(level);
-		return Engine.com;
+		return engine;
+	}
+
+	protected static void RunFrames(int count)
+	{
+		for (int frame = 0; frame < count; frame++)
+		{
+			EngineHost.RunFrame();
+		}
 	}
 
 	// What the action writes to standard output.
@@ -54,5 +65,22 @@ public abstract class EngineTest : IDisposable
 			Console.SetOut(console);
 		}
 		return output.ToString();
+	}
+}
+
+// Receives the messages that the scripts send to other objects.
+public class Receiver : MonoBehaviour
+{
+	public static int levelsLoaded;
+	public string slot;
+
+	public void UpdateEngineSlot(string slot)
+	{
+		this.slot = slot;
+	}
+
+	public void LevelLoaded()
+	{
+		levelsLoaded++;
 	}
 }
