@@ -23,7 +23,6 @@ namespace UnityEngine
 			public MonoBehaviour owner;
 			public string name;
 			public IEnumerator steps;
-			public object wait;
 			public int frame;
 			public float time;
 			public float rate;
@@ -88,7 +87,7 @@ namespace UnityEngine
 		}
 
 		// One frame: Start for new behaviours, due InvokeRepeating calls, Update, the coroutines
-		// whose wait is over, then OnGUI.
+		// that waited a frame or their WaitForSeconds, then OnGUI.
 		public static void RunFrame()
 		{
 			Time.frameCount++;
@@ -122,7 +121,7 @@ namespace UnityEngine
 			Broadcast(behaviours, "Update");
 			foreach (Routine routine in routines.ToArray())
 			{
-				if (routines.Contains(routine) && routine.frame < Time.frameCount && IsOver(routine.wait, routine.time))
+				if (routines.Contains(routine) && routine.frame < Time.frameCount && Time.realtimeSinceStartup >= routine.time)
 				{
 					Step(routine);
 				}
@@ -141,12 +140,6 @@ namespace UnityEngine
 			}
 		}
 
-		private static bool IsOver(object wait, float until)
-		{
-			AsyncOperation operation = wait as AsyncOperation;
-			return wait is WaitForSeconds ? Time.realtimeSinceStartup >= until : operation == null || operation.isDone;
-		}
-
 		internal static void StartCoroutine(MonoBehaviour owner, string name, IEnumerator steps)
 		{
 			Routine routine = new Routine { owner = owner, name = name, steps = steps };
@@ -161,9 +154,8 @@ namespace UnityEngine
 				routines.Remove(routine);
 				return;
 			}
-			routine.wait = routine.steps.Current;
 			routine.frame = Time.frameCount;
-			WaitForSeconds seconds = routine.wait as WaitForSeconds;
+			WaitForSeconds seconds = routine.steps.Current as WaitForSeconds;
 			routine.time = Time.realtimeSinceStartup + (seconds != null ? seconds.seconds : 0);
 		}
 

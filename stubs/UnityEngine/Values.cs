@@ -119,7 +119,7 @@ namespace UnityEngine
 		}
 	}
 
-	// A level load; a coroutine that yields it resumes once it is done.
+	// A level load: LoadLevelAsync has loaded the level when it returns.
 	public class AsyncOperation
 	{
 		public bool isDone;
