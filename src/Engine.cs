@@ -788,7 +788,7 @@ public class Engine : MonoBehaviour
 						}
 						else
 						{
-							if (!Application.isEditor && graphicsPower < 1024 || Application.isEditor && debug.simulateMobile == MOBILEDEVICE.IPAD3) 
+							if (!Application.isEditor && graphicsPower < 1024 || Application.isEditor && debug.simulateMobile == MOBILEDEVICE.IPADAIR) 
 							{
 								if (!Application.isEditor) 
 								{
@@ -809,7 +809,7 @@ public class Engine : MonoBehaviour
 							}
 							else
 							{
-								if (!Application.isEditor && !(graphicsPower < 1024) || Application.isEditor && debug.simulateMobile == MOBILEDEVICE.IPAD3) 
+								if (!Application.isEditor && !(graphicsPower < 1024) || Application.isEditor && debug.simulateMobile == MOBILEDEVICE.IPADAIR2) 
 								{
 									if (!Application.isEditor) 
 									{

@@ -296,7 +296,7 @@ public class PostBrutalLoadLevel : MonoBehaviour
 	public virtual IEnumerator FadeIn( )
 	{
 		// Rises at the same rate; the final step can pass 1, so alpha is then set to exactly 1.
-		while (fadeToBlack.material.color.a < 1)
+		while (fadeToBlack!=null && fadeToBlack.material.color.a < 1)
 		{
 			float alpha = fadeToBlack.material.color.a;
 			alpha= alpha + Time.deltaTime * fadeMultiplier;
@@ -305,9 +305,12 @@ public class PostBrutalLoadLevel : MonoBehaviour
 			fadeToBlack.material.color= color;
 			yield return null;
 		}
-		Color finalColor = fadeToBlack.material.color;
-		finalColor.a = 1;
-		fadeToBlack.material.color= finalColor;
+		if (fadeToBlack!=null)
+		{
+			Color finalColor = fadeToBlack.material.color;
+			finalColor.a = 1;
+			fadeToBlack.material.color= finalColor;
+		}
 		print( "done fading in");
 		// Removed while the screen is fully black, so its disappearance is hidden.
 		if (objectToDeleteFirst!=null)
@@ -323,7 +326,7 @@ public class PostBrutalLoadLevel : MonoBehaviour
 	
 	public virtual IEnumerator FinalFadeOut()
 	{
-		while (fadeToBlack.material.color.a > 0)
+		while (fadeToBlack!=null && fadeToBlack.material.color.a > 0)
 		{
 			float alpha = fadeToBlack.material.color.a;
 			alpha= alpha - Time.deltaTime * fadeMultiplier;
@@ -332,9 +335,12 @@ public class PostBrutalLoadLevel : MonoBehaviour
 			fadeToBlack.material.color= color;
 			yield return null;
 		}
-		Color finalColor = fadeToBlack.material.color;
-		finalColor.a = 0;
-		fadeToBlack.material.color= finalColor;
+		if (fadeToBlack!=null)
+		{
+			Color finalColor = fadeToBlack.material.color;
+			finalColor.a = 0;
+			fadeToBlack.material.color= finalColor;
+		}
 		// Last step of a normal run: clears the shared flags and destroys the persistent object.
 		loading = false;
 		waitingForVungleAdsToFinish = false;

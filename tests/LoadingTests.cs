@@ -57,6 +57,15 @@ public class LoadingTests : EngineTest
 	}
 
 	[Fact]
+	public void WithoutAFadeRendererTheLoadStillFinishes()
+	{
+		((PostBrutalLoadLevel)((GameObject)Resources.Load("Loading/InitiateLoadingScreen")).GetComponent(typeof(PostBrutalLoadLevel))).fadeToBlack = null;
+		Assert.Equal("The Street", Program.Load("The Street"));
+		Assert.False(PostBrutalLoadLevel.loading);
+		Assert.Null(GameObject.Find("InitiateLoadingScreen(Clone)"));
+	}
+
+	[Fact]
 	public void WithInternetRequiredAndUnreachableTheLoadGoesToRequiresInternet()
 	{
 		Application.internetReachability = NetworkReachability.NotReachable;
