@@ -507,7 +507,7 @@ public class Engine : MonoBehaviour
 	public static void  SetInt(string key, int value)
 	{
 		key = KeyFixer(key);
-		if (((key != null) && (key != string.Empty)) && null != value) 
+		if ((key != null) && (key != string.Empty)) 
 		{
 			if (PlayerPrefs.HasKey(key)) 
 			{
@@ -524,7 +524,7 @@ public class Engine : MonoBehaviour
 	public static void  SetFloat(string key, float value)
 	{
 		key = KeyFixer(key);
-		if (((key != null) && (key != string.Empty)) && null != value) 
+		if ((key != null) && (key != string.Empty)) 
 		{
 			if (PlayerPrefs.HasKey(key)) 
 			{
@@ -558,7 +558,7 @@ public class Engine : MonoBehaviour
 	public static void  Save(string key, bool value)
 	{
 		key = KeyFixer(key);
-		if (((key != null) && (key != string.Empty)) && null != value) 
+		if ((key != null) && (key != string.Empty)) 
 		{
 			if (PlayerPrefs.HasKey(key)) 
 			{
