@@ -82,7 +82,7 @@ public class Engine : MonoBehaviour
 		}
 		if (cursor.show && (cursor.tex != null)) 
 		{
-			if (((UnityEngine.Vector3) UnityEngine.Input.mousePosition) != ((UnityEngine.Vector3) cursor.oldMousePosition) || UnityEngine.Input.GetMouseButtonDown(0)) 
+			if (UnityEngine.Input.mousePosition != ((UnityEngine.Vector3) cursor.oldMousePosition) || UnityEngine.Input.GetMouseButtonDown(0)) 
 			{
 				cursor.x = UnityEngine.Input.mousePosition.x;
 				cursor.y = UnityEngine.Input.mousePosition.y;
@@ -118,7 +118,7 @@ public class Engine : MonoBehaviour
 				}
 			}
 			cursor.mouseRect = new UnityEngine.Rect(cursor.x, (UnityEngine.Screen.height - cursor.y), cursor.cursorSize, cursor.cursorSize);
-			cursor.oldMousePosition = ((UnityEngine.Vector2) UnityEngine.Input.mousePosition);
+			cursor.oldMousePosition = UnityEngine.Input.mousePosition;
 			UnityEngine.GUI.depth = (-100);
 			if (0 < cursor.isButton) 
 			{
@@ -408,13 +408,12 @@ public class Engine : MonoBehaviour
 			UnityEngine.Time.fixedDeltaTime = 0.04f;
 		}
 		options = buildSettings.options;
-		UnityEngine.GameObject[] setupObjects = null;
-		setupObjects = GameObject.FindGameObjectsWithTag("PerObjectShaderSetup");
+		UnityEngine.GameObject[] setupObjects = GameObject.FindGameObjectsWithTag("PerObjectShaderSetup");
 		if (null != setupObjects) 
 		{
 			foreach (UnityEngine.GameObject setupObject in setupObjects)
 			{
-				if (((setupObject != null) && ((PerObjectShaderSetup)setupObject.GetComponent(typeof(PerObjectShaderSetup))) != null)) 
+				if ((setupObject != null) && (setupObject.GetComponent(typeof(PerObjectShaderSetup)) != null)) 
 				{
 					PerObjectShaderSetup curShaderSetup = (PerObjectShaderSetup)setupObject.GetComponent(typeof(PerObjectShaderSetup));
 					curShaderSetup.Setup();
@@ -456,13 +455,11 @@ public class Engine : MonoBehaviour
 	
 	public static string GetProfilePrefix()
 	{
-		string result;
 		string prefix = saveSlot;
 		prefix = prefix.Replace("/", string.Empty);
 		prefix = prefix.Replace("\"", string.Empty);
 		prefix = prefix.ToUpper();
-		result = (prefix + "_");
-		return result;
+		return (prefix + "_");
 	}
 	
 	public static void  SaveBool(string key, bool value)
@@ -479,9 +476,7 @@ public class Engine : MonoBehaviour
 	public static bool LoadBool(string key)
 	{
 		key = KeyFixer(key);
-		bool result;
-		result = (PlayerPrefs.GetInt(key) == 1 ? true : false);
-		return result;
+		return (PlayerPrefs.GetInt(key) == 1);
 	}
 	
 	public static bool LoadBoolDirectly(string key)
@@ -584,9 +579,7 @@ public class Engine : MonoBehaviour
 	public static bool HasKey(string key)
 	{
 		string temp_key = KeyFixer(key);
-		bool result;
-		result = (((temp_key != string.Empty) && PlayerPrefs.HasKey(temp_key)) ? true : false);
-		return result;
+		return ((temp_key != string.Empty) && PlayerPrefs.HasKey(temp_key));
 	}
 	
 	public static bool HasKeys(string[] keys)
@@ -699,8 +692,7 @@ public class Engine : MonoBehaviour
 	public virtual void  OptimizeGraphics()
 	{
 		int graphicsPower = UnityEngine.SystemInfo.graphicsMemorySize;
-		bool odin = false;
-		odin = true;
+		bool odin = true;
 		UnityEngine.Debug.Log(("ENGINE: Optimizing Graphics. VRAM profile calculated: " + graphicsPower));
 		if (!odin && !Application.isEditor || !(odin || Application.isEditor && debug.simulateMobile != MOBILEDEVICE.NONE)) 
 		{
