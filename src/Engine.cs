@@ -52,31 +52,19 @@ public class Engine : MonoBehaviour
 	{
 		guiDeltaTime = (UnityEngine.Time.realtimeSinceStartup - lastTime);
 		lastTime = UnityEngine.Time.realtimeSinceStartup;
-		if (0 >= cursor.isButton) 
-		{
-		}
-		else
+		if (0 < cursor.isButton) 
 		{
 			cursor.isButton = (cursor.isButton - guiDeltaTime);
 		}
-		if (0 >= cursor.canVerticalScroll) 
-		{
-		}
-		else
+		if (0 < cursor.canVerticalScroll) 
 		{
 			cursor.canVerticalScroll = (cursor.canVerticalScroll - guiDeltaTime);
 		}
-		if (0 >= cursor.canHorizontalScroll) 
-		{
-		}
-		else
+		if (0 < cursor.canHorizontalScroll) 
 		{
 			cursor.canHorizontalScroll = (cursor.canHorizontalScroll - guiDeltaTime);
 		}
-		if (0 >= cursor.isCameraRotation) 
-		{
-		}
-		else
+		if (0 < cursor.isCameraRotation) 
 		{
 			cursor.isCameraRotation = (cursor.isCameraRotation - guiDeltaTime);
 		}
