@@ -318,7 +318,7 @@ public class PostBrutalLoadLevel : MonoBehaviour
 			Destroy( objectToDeleteFirst);
 		}
 		StopCoroutine( "FadeIn");
-		StopCoroutine( "FinalOut");
+		StopCoroutine( "FinalFadeOut");
 		// Starting the reveal only after the screen is fully black keeps the scene swap out of
 		// sight.
 		StartCoroutine( "FinalFadeOut", 0);
